@@ -273,6 +273,7 @@ namespace mCoreDemo {
 				// Restores the same control state the checkbox handler sets, without clearing the
 				// message.
 				txtUPhone.Enabled = true;
+				chkLanguage.Enabled = true;
 				if (chkLanguage.Checked) {
 					cboLanguage.Enabled = true;
 					rtxtUMessage.Enabled = false;
