@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using mCoreDemo;
 using Xunit;
@@ -89,5 +90,37 @@ public class UnicodeMessageTests : IDisposable {
 		Assert.Equal(2, fMain.objSMS.Character);
 		fUnicode.Close();
 		Assert.Equal(1, fMain.objSMS.Character);
+	}
+	[Fact]
+	public void PredefinedMessageFollowsTheBoxAndTheList() {
+		CheckBox language = Find<CheckBox>(fUnicode, "chkLanguage");
+		ComboBox list = Find<ComboBox>(fUnicode, "cboLanguage");
+		RichTextBox message = Find<RichTextBox>(fUnicode, "rtxtUMessage");
+		language.Checked = true;
+		Assert.True(list.Enabled);
+		Assert.False(message.Enabled);
+		list.SelectedIndex = 4;
+		Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UnicodeTextFiles", "Greek.txt")), message.Text);
+		list.SelectedIndex = 0;
+		Assert.Equal("", message.Text);
+		list.SelectedIndex = 4;
+		language.Checked = false;
+		Assert.Equal("", message.Text);
+		Assert.True(message.Enabled);
+	}
+
+	[Fact]
+	public void PredefinedFileWithoutTheMarkIsRefused() {
+		string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UnicodeTextFiles", "Thai.txt");
+		byte[] original = File.ReadAllBytes(file);
+		try {
+			File.WriteAllBytes(file, Encoding.Unicode.GetBytes("Hi"));
+			Find<CheckBox>(fUnicode, "chkLanguage").Checked = true;
+			Find<ComboBox>(fUnicode, "cboLanguage").SelectedIndex = 9;
+		} finally {
+			File.WriteAllBytes(file, original);
+		}
+		Assert.Equal("", Find<RichTextBox>(fUnicode, "rtxtUMessage").Text);
+		Assert.Single(closed);
 	}
 }
