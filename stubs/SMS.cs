@@ -60,12 +60,14 @@ namespace GsmModem {
 		/// step; -1 when Validity is not of its form or is past 63 weeks.
 		/// </summary>
 		private int ValidityPeriod() {
-			Match objMatch = Regex.Match(Validity ?? "", "^([0-9]{1,6})([MHDW])$");
-			if (!objMatch.Success || int.Parse(objMatch.Groups[1].Value) < 1) {
+			Match objMatch = Regex.Match(Validity, "^([0-9]{1,6})([MHDW])$");
+			if (!objMatch.Success) {
 				return -1;
 			}
-			long lngMinutes = int.Parse(objMatch.Groups[1].Value) * new long[] {1, 60, 1440, 10080}["MHDW".IndexOf(objMatch.Groups[2].Value)];
-			if (lngMinutes <= 720) {
+			long lngMinutes = long.Parse(objMatch.Groups[1].Value) * new long[] {1, 60, 1440, 10080}["MHDW".IndexOf(objMatch.Groups[2].Value)];
+			if (lngMinutes < 1) {
+				return -1;
+			} else if (lngMinutes <= 720) {
 				return (int)((lngMinutes + 4) / 5 - 1);
 			} else if (lngMinutes <= 1440) {
 				return (int)(143 + (lngMinutes - 720 + 29) / 30);
