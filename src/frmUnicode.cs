@@ -281,7 +281,7 @@ namespace mCoreDemo {
 					cboLanguage.Enabled = false;
 					rtxtUMessage.Enabled = true;
 				}
-				cmdSendUniMsg.Text = "Send";
+				cmdSendUniMsg.Text = "Send Message";
 				cmdSendUniMsg.Enabled = true;
 			} else {
 				MessageBox.Show(this, "Please type a message to send or select a predefined message from the drop-down menu.", fMain.gstrMyAppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
