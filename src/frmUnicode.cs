@@ -42,7 +42,9 @@ namespace mCoreDemo {
 				}
 			}
 			base.Dispose( disposing );
-		}private void InitializeComponent() {
+		}
+
+		private void InitializeComponent() {
 			this.lblUPhone = new System.Windows.Forms.Label();
 			this.txtUPhone = new System.Windows.Forms.TextBox();
 			this.rtxtUMessage = new System.Windows.Forms.RichTextBox();
